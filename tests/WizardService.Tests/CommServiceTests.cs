@@ -1,6 +1,5 @@
 using System;
 using System.ServiceModel;
-using WizardService;
 using Xunit;
 
 namespace WizardService.Tests
