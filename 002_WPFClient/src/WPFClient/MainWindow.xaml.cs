@@ -14,6 +14,7 @@ namespace WPFClient
   {
     string Url = "http://localhost:8080/CommService";
     ICommService proxy = null;
+    ChannelFactory<ICommService> factory = null;
 
     public MainWindow()
     {
@@ -24,8 +25,30 @@ namespace WPFClient
     {
       WSHttpBinding binding = new WSHttpBinding();
       EndpointAddress address = new EndpointAddress(url);
-      ChannelFactory<ICommService> factory = new ChannelFactory<ICommService>(binding, address);
+      factory = new ChannelFactory<ICommService>(binding, address);
       return factory.CreateChannel();
+    }
+
+    // Closing the factory closes its channel and ends the server session; a faulted one is aborted.
+    private void CloseProxy()
+    {
+      if (factory == null)
+        return;
+      try
+      {
+        factory.Close();
+      }
+      catch (Exception)
+      {
+        factory.Abort();
+      }
+      factory = null;
+    }
+
+    protected override void OnClosed(EventArgs e)
+    {
+      CloseProxy();
+      base.OnClosed(e);
     }
 
     int tryCount = 0;
@@ -43,6 +66,7 @@ namespace WPFClient
         try
         {
           String connect = "connected, try count = " + ++tryCount;
+          CloseProxy();
           proxy = CreateProxy(Url);
           listBox1.Items.Insert(0, connect);
           break;
