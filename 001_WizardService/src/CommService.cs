@@ -35,7 +35,7 @@ namespace WizardService
 
     public class Server
     {
-        static ServiceHost CreateChannel(string url)
+        static ServiceHost CreateHost(string url)
         {
             WSHttpBinding binding = new WSHttpBinding();
 
@@ -58,7 +58,7 @@ namespace WizardService
             ServiceHost commServiceHost = null;
             try
             {
-                commServiceHost = CreateChannel(url);
+                commServiceHost = CreateHost(url);
                 // Opening can fail, for example when the address is in use or the process lacks
                 // rights to listen on it, so failure prints the message and exits.
                 commServiceHost.Open();
