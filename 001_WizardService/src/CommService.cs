@@ -19,8 +19,7 @@ namespace WizardService
 
         public void PostMessage(string msg)
         {
-            string temp = "server received \"" + msg + "\"";
-            Console.Write("\n  {0}", temp);
+            Console.Write("\n  server received \"{0}\"", msg);
 
             recvdMsg = msg;
         }
@@ -40,10 +39,9 @@ namespace WizardService
             WSHttpBinding binding = new WSHttpBinding();
 
             Uri baseAddress = new Uri(url);
-            Type ci = typeof(CommService);
             // The service type rather than an instance is passed, so WCF creates objects per
             // session.
-            ServiceHost host = new ServiceHost(ci, new Uri[] { baseAddress });
+            ServiceHost host = new ServiceHost(typeof(CommService), new Uri[] { baseAddress });
             host.AddServiceEndpoint(typeof(ICommService), binding, baseAddress);
             return host;
         }
